@@ -77,8 +77,7 @@ namespace HotWordPrivder.Tests
         {
             HotwordHelp.Instance.updateUserHotword("人工智能，语音识别,abc,语音识别", false);
 
-            Assert.Equal(new[] { "人工智能", "语音识别", "abc" }, File.ReadAllLines(ConstStrings.LocalHotWordTextPath));
-            Assert.Equal(new[] { "人工智能", "语音识别" }, HotwordHelp.Instance.getLocalHotwordStringList().Take(2));
+            Assert.Equal(new[] { "人工智能", "语音识别", "abc" }, HotwordHelp.Instance.getLocalHotwordStringList());
             //等这次保存的同步结束，免得影响其它测试
             WaitFor(() => fixture.Server.Lists.Count == 1);
         }
