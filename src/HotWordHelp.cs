@@ -87,7 +87,11 @@ namespace HotWordPrivder
                 // purely Chinese, including empty strings, is dropped before syncing.
                 SingleList<string> localHotWords = new SingleList<string>();
                 localHotWords.SingleAddRange(this.getLocalHotwordStringList());
-                localHotWords.SingleAddRange(extendHotwords);
+                // updateExtendHotword may be replacing the extra words; copy them under its lock.
+                lock (extendHotwords)
+                {
+                    localHotWords.SingleAddRange(extendHotwords);
+                }
                 localHotWords.RemoveAll(o => !checkIsChinese(o));
                 try
                 {
@@ -130,8 +134,11 @@ namespace HotWordPrivder
         public void updateExtendHotword(string hotword, bool isAsyn = true)
         {
             // Extra words are replaced wholesale, not appended, then the merged list is resynced.
-            extendHotwords.Clear();
-            extendHotwords.SingleAddRange(SplitHotword(hotword));
+            lock (extendHotwords)
+            {
+                extendHotwords.Clear();
+                extendHotwords.SingleAddRange(SplitHotword(hotword));
+            }
             this.initHotword(isAsyn);
         }
 
