@@ -28,7 +28,7 @@ namespace HotWordPrivder
             }
         }
 
-        private readonly int hotowrdMaxCount = 1000;
+        private readonly int hotwordMaxCount = 1000;
         /// <summary>
         /// Building the instance ensures the folder and local file exist, so
         /// getLocalHotwordStringList can open the file on first use.
@@ -166,9 +166,9 @@ namespace HotWordPrivder
         {
             try
             {
-                if (!Directory.Exists(ConstStrings.HotWordFodlerPath))
+                if (!Directory.Exists(ConstStrings.HotWordFolderPath))
                 {
-                    Directory.CreateDirectory(ConstStrings.HotWordFodlerPath);
+                    Directory.CreateDirectory(ConstStrings.HotWordFolderPath);
                 }
                 if (!File.Exists(ConstStrings.LocalHotWordTextPath))
                 {
@@ -232,9 +232,9 @@ namespace HotWordPrivder
                 List<string> resultHotword = new List<string>();
                 foreach (var word in hotWord)
                 {
-                    // Keeps at most hotowrdMaxCount (1000) words, each pure Chinese and no longer
+                    // Keeps at most hotwordMaxCount (1000) words, each pure Chinese and no longer
                     // than 4 chars; later words over the cap are skipped.
-                    if (checkIsChinese(word) && resultHotword.Count < hotowrdMaxCount && word.Count() <= 4)
+                    if (checkIsChinese(word) && resultHotword.Count < hotwordMaxCount && word.Count() <= 4)
                     {
                         resultHotword.Add(word);
                     }

@@ -11,16 +11,16 @@ namespace CommonTools
         /// <summary>
         /// 热词文件夹
         /// </summary>
-        public static readonly string HotWordFodlerPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HotWord");
+        public static readonly string HotWordFolderPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HotWord");
 
         /// <summary>
         /// 用户热词文件，一行一个热词
         /// </summary>
-        public static readonly string LocalHotWordTextPath = Path.Combine(HotWordFodlerPath, "LocalHotWord.txt");
+        public static readonly string LocalHotWordTextPath = Path.Combine(HotWordFolderPath, "LocalHotWord.txt");
 
         /// <summary>
         /// 全部热词文件
         /// </summary>
-        public static readonly string TotalHotWordTextPath = Path.Combine(HotWordFodlerPath, "TotalHotWord.txt");
+        public static readonly string TotalHotWordTextPath = Path.Combine(HotWordFolderPath, "TotalHotWord.txt");
     }
 }
