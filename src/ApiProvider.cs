@@ -32,7 +32,7 @@ namespace HotWordPrivder
         /// 确认热词是否存在
         /// </summary>
         /// <returns></returns>
-        public async System.Threading.Tasks.Task<bool> IsExitHotword()
+        public async System.Threading.Tasks.Task<bool> IsExistHotword()
         {
             // Server address and list id are read from settings on every call, so a changed
             // setting takes effect without a restart.

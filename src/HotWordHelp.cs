@@ -95,7 +95,7 @@ namespace HotWordPrivder
                 localHotWords.RemoveAll(o => !checkIsChinese(o));
                 try
                 {
-                    if (await ApiProvider.Instance.IsExitHotword())
+                    if (await ApiProvider.Instance.IsExistHotword())
                     {
                         // An existing list left with no valid words is deleted rather than updated
                         // to empty.

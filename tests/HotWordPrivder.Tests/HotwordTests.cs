@@ -103,7 +103,7 @@ namespace HotWordPrivder.Tests
         {
             IniRelations.writeValueBySecKey(AllSections.hotwordSetting_g, AllKeys.g_hotwordId, "nosuchid");
 
-            Assert.False(await ApiProvider.Instance.IsExitHotword());
+            Assert.False(await ApiProvider.Instance.IsExistHotword());
             await ApiProvider.Instance.DeleteHotword();
         }
 
@@ -113,7 +113,7 @@ namespace HotWordPrivder.Tests
             IniRelations.writeValueBySecKey(AllSections.proxy_t, AllKeys.t_ipAndPort, "127.0.0.1:" + ServerFixture.FreePort());
             IniRelations.writeValueBySecKey(AllSections.hotwordSetting_g, AllKeys.g_hotwordId, "keep");
 
-            await Assert.ThrowsAsync<Exception>(() => ApiProvider.Instance.IsExitHotword());
+            await Assert.ThrowsAsync<Exception>(() => ApiProvider.Instance.IsExistHotword());
             await Assert.ThrowsAsync<Exception>(() => ApiProvider.Instance.AddHotword(new[] { "人工智能" }.ToList()));
             Assert.Equal("keep", IniRelations.getValueBySecKey(AllSections.hotwordSetting_g, AllKeys.g_hotwordId));
         }
