@@ -42,10 +42,10 @@ namespace HotWordPrivder
         public List<string> getLocalHotwordStringList()
         {
             List<string> asrHotwordList = new List<string>(100);
-            using (StreamReader sw = new StreamReader(ConstStrings.LocalHotWordTextPath, Encoding.UTF8))
+            using (StreamReader sr = new StreamReader(ConstStrings.LocalHotWordTextPath, Encoding.UTF8))
             {
                 string text;
-                while ((text = sw.ReadLine()) != null)
+                while ((text = sr.ReadLine()) != null)
                 {
                     asrHotwordList.Add(text);
                 }
@@ -184,7 +184,7 @@ namespace HotWordPrivder
         }
 
 
-        private List<string> ContrastLocalAServerHotWord(List<string> localHotWord,List<string> serverHotWord)
+        private List<string> ContrastLocalAndServerHotWord(List<string> localHotWord,List<string> serverHotWord)
         {
             TextContrast textContrast = new TextContrast(localHotWord,serverHotWord);
             return textContrast.ContrastText();
